@@ -403,4 +403,38 @@ namespace LoggedDataEngineLib {
         [DispId(45)]
         void resetInfoLogging();
     }
+
+    /// <summary>
+    /// Coclass interfaces: each carries the Guid of its class's first interface and names the
+    /// class in CoClass, so new GetCollatedData() creates a GetCollatedDataClass.
+    /// </summary>
+    [Guid("1BE88EB0-EA3F-4A2A-9015-C60428EBF043")]
+    [CoClass(typeof(GetTimeSnapshotDataClass))]
+    [ComImport()]
+    public interface GetTimeSnapshotData : IGetTimeSnapshotData {
+    }
+
+    [Guid("8F54BDAC-6F7E-4A43-8A15-9689E3471ADE")]
+    [CoClass(typeof(HighDataRateReplayCollatorClass))]
+    [ComImport()]
+    public interface HighDataRateReplayCollator : IHighDataRateReplayCollator {
+    }
+
+    [Guid("8DCC0395-FD7D-410C-BDF0-3793802D27BA")]
+    [CoClass(typeof(CellNumberLiveDataSourceClass))]
+    [ComImport()]
+    public interface CellNumberLiveDataSource : ICellNumberLiveDataSource {
+    }
+
+    [Guid("14EB16F2-6A66-4426-A0B6-EA86E5058C0D")]
+    [CoClass(typeof(GetCellNumberDataClass))]
+    [ComImport()]
+    public interface GetCellNumberData : IGetCellNumberData {
+    }
+
+    [Guid("12F9A476-C2D8-43DE-96FB-2322B7584F5E")]
+    [CoClass(typeof(GetCollatedDataClass))]
+    [ComImport()]
+    public interface GetCollatedData : IGetCollatedData {
+    }
 }
