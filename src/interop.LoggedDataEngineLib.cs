@@ -370,7 +370,7 @@ namespace LoggedDataEngineLib
             // FindConnectionPoint.
             Guid guidInterface = new Guid(new byte[] { 100, 0x69, 0x83, 0x69, 0x2c, 0xcf, 0x69, 70, 0xb7, 140, 0xf4, 0x71, 0x1c, 0x99, 0x71, 0x92 });
             this.m_ConnectionPointContainer.FindConnectionPoint(ref guidInterface, out point);
-            this.m_ConnectionPoint = (IConnectionPoint) point;
+            this.m_ConnectionPoint = point;
             this.m_aEventSinkHelpers = new ArrayList();
         }
 
@@ -1011,7 +1011,7 @@ namespace LoggedDataEngineLib
     /// attribute. Every method is extern, so the runtime routes each call to that object. It
     /// implements both a live-source interface and the cell-number reading interface.
     /// </summary>
-    [Guid("b32a2313-a0e6-4aee-bd7f-8fc17a69c9df"), ClassInterface(ClassInterfaceType.None), ComImport, TypeLibType((short) 2)]
+    [Guid("b32a2313-a0e6-4aee-bd7f-8fc17a69c9df"), ClassInterface(ClassInterfaceType.None), ComImport, TypeLibType(TypeLibTypeFlags.FCanCreate)]
     public class CellNumberLiveDataSourceClass : ICellNumberLiveDataSource, CellNumberLiveDataSource, IGetCellNumberData
     {
         /// <summary>
@@ -1045,7 +1045,7 @@ namespace LoggedDataEngineLib
     /// A COM-created source exposing only the three cell-number reading methods, in dispatch order
     /// 1 to 3.
     /// </summary>
-    [Guid("2bb583f6-3c6f-4d1e-8fc8-4b1ca3ca7132"), ClassInterface(ClassInterfaceType.None), ComImport, TypeLibType((short) 2)]
+    [Guid("2bb583f6-3c6f-4d1e-8fc8-4b1ca3ca7132"), ClassInterface(ClassInterfaceType.None), ComImport, TypeLibType(TypeLibTypeFlags.FCanCreate)]
     public class GetCellNumberDataClass : IGetCellNumberData, GetCellNumberData
     {
         /// <summary>
@@ -1070,7 +1070,7 @@ namespace LoggedDataEngineLib
     /// A COM-created source of collated measurement data. It offers single-point reads, extent
     /// queries, point counting and bulk retrieval of x and y arrays.
     /// </summary>
-    [Guid("f559344a-dd01-4e88-81b1-06a66eb74f09"), ComImport, TypeLibType((short) 2), ClassInterface(ClassInterfaceType.None)]
+    [Guid("f559344a-dd01-4e88-81b1-06a66eb74f09"), ComImport, TypeLibType(TypeLibTypeFlags.FCanCreate), ClassInterface(ClassInterfaceType.None)]
     public class GetCollatedDataClass : IGetCollatedData, GetCollatedData
     {
         /// <summary>
